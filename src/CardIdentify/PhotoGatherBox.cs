@@ -6,10 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using TELRAVIK.Forms;
-using TELRAVIK.Forms.Lean;
-using TELRAVIK.Media.Image;
-using TELRAVIK.Data.Config;
-using TELRAVIK.Data.TypeEx;
 
 
 namespace TELRAVIK.Hardware.CardIdentify

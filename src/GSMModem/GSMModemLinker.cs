@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using TELRAVIK.Common;
 using System.Windows.Forms;
 namespace TELRAVIK.Hardware.GSMModem
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO.Ports;
 using TELRAVIK.Hardware;
 using System.Windows.Forms;
-using TELRAVIK.Common;
 using TELRAVIK.Hardware.PBX;
 
 namespace TELRAVIK.Hardware.PBX

@@ -1,64 +1,74 @@
+using System;
 using TELRAVIK.Data;
 
 namespace TELRAVIK.Hardware.PBX
 {
-    /// <summary>
-    /// Maps to THASPBXTRUNKTABLE with trunkId as the key. The broker rebuilds records through the
-    /// CreateByPK constructor.
-    /// </summary>
-    [TableName("THASPBXTRUNKTABLE")]
-    public class PBXTrunk
-    {
-        /// <summary>
-        /// 主键，中继线id(即中继线1, 中继线2等)
-        /// </summary>
-        [TableColumn("FTRUNKID", Alias = "中继线Id", Explanation = "中继线Id")]
-        string  trunkId = "";       //主键 
-        public string TrunkId
-        {
-          get { return trunkId; }
-          set { trunkId = value; }
-        }
+	/// <summary>
+	/// PBXTrunk 的摘要说明。
+	/// </summary>
+	[TableName("TPBXTRUNKS")]
+	public class PBXTrunk
+	{
+		internal string oldTrunkId;
 
-        /// <summary>
-        /// 中继线电话号码
-        /// </summary>
-        [TableColumn("FTELCODE", Alias = "电话号码", Explanation = "电话号码")]
-        string telCode;
-        public string TelCode
-        {
-          get { return telCode; }
-          set { telCode = value; }
-        }
+		[BrokerConstructor("通过中继线号创建",new string[]{"trunkId"})]
+		public PBXTrunk(string trunkId)
+		{
+			this.trunkId=trunkId;
+			// The loaded key is kept so that Update can find the row even after TrunkId has been
+			// changed.
+			oldTrunkId=trunkId;
+		}
 
-        /// <summary>
-        /// 中继线备注
-        /// </summary>
-        [TableColumn("FREMARK", Alias = "备注", Explanation = "")]
-        string remark;
-        public string Remark
-        {
-          get { return remark; }
-          set { remark = value; }
-        }
+		[TableColumn("FTRUNKID",IsNotNull=true)]
+		[PrimaryKey]
+		private string trunkId;
 
-        /// <summary>
-        /// 通过中继线号创建
-        /// </summary>
-        [BrokerConstructor("CreateByPK", new string[]{"trunkId"})]
-        public PBXTrunk(string trunkId)
-        {
-            // Only the key is set here; the phone number and remark stay null until assigned.
-            this.trunkId = trunkId;
-        }
+		/// <summary>
+		/// 中继线编号。
+		/// </summary>
+		public string TrunkId
+		{
+            // Values are trimmed on read because fixed-width columns may be padded; a null column
+            // makes these getters throw.
+            get { return this.trunkId.Trim(); }
+			set {trunkId=value;}
+		}
+		
+				
+		[TableColumn("FTELCODE")]
+		private string telCode;
 
-        /// <summary>
-        /// 数据源改变可调用这个方法更新数据源
-        /// </summary>
-        public void Update()
-        {
-            // Writes the current field values through DbSources.Default.
-            DbSources.Default.ObjectBroker.Update(this);
-        }
-    }
+		/// <summary>
+		/// 电话号码。
+		/// </summary>
+		public string TelCode
+		{
+			get {return telCode.Trim();}
+			set {telCode=value;}
+		}
+
+		[TableColumn("FREMARK")]
+		private string remark;
+
+		/// <summary>
+		/// 备注说明。
+		/// </summary>
+		public string Remark
+		{
+			get {return remark.Trim();}
+			set {remark=value;}
+		}
+		
+		/// <summary>
+		/// 更新数据。
+		/// </summary>
+		public void Update()
+		{
+			PBXSysInfo.DbSource.ObjectBroker.UpdateWithPrimaryKey(this,new Key(true,"trunkId",oldTrunkId));
+			// After a successful update the stored key moves to the new ID, so the next update
+			// matches the renamed row.
+			oldTrunkId=trunkId;
+		}
+	}
 }

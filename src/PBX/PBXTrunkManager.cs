@@ -49,7 +49,7 @@ namespace TELRAVIK.Hardware.PBX
         public static PBXTrunk[] GetTrunks(FilterSentence where, OrderBySentence sortBy)
         {
             return (PBXTrunk[])PBXSysInfo.DbSource.ObjectBroker.GetObjectsByConstructor(
-                typeof(PBXTrunk), where, sortBy, "通过坐席id创建", FieldValue.Get("FTRUNKID"));
+                typeof(PBXTrunk), where, sortBy, "通过中继线号创建", FieldValue.Get("FTRUNKID"));
         }
 
         public static PBXTrunk[] GetTrunks()
@@ -57,7 +57,7 @@ namespace TELRAVIK.Hardware.PBX
             // Empty filter and order strings mean every trunk is returned, with no filtering or
             // ordering applied here.
             return (PBXTrunk[])PBXSysInfo.DbSource.ObjectBroker.GetObjectsByConstructor(typeof(PBXTrunk),
-                "", "", "通过坐席id创建", FieldValue.Get("FTRUNKID"));
+                "", "", "通过中继线号创建", FieldValue.Get("FTRUNKID"));
         }
     }
 }

@@ -2,7 +2,6 @@ namespace TELRAVIK.Hardware.PBX
 {
     using System ;
     using TELRAVIK.Data;
-    using TELRAVIK.Data.ValueExpression ;
     
     /// <summary>
     /// 分机号码类

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Reflection;
-using TELRAVIK.Media;
 using TELRAVIK.Data;
 using TELRAVIK.Hardware.TelCard.MayStar;
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using TELRAVIK.Common.Collection;
 
 namespace TELRAVIK.Hardware.Industrial.Advantech
 {
