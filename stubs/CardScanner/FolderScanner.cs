@@ -1,0 +1,156 @@
+// Stand-in for a card scanner driver plug-in (TELRAVIK.Hardware.CardIdentify.<name>.dll): this
+// machine has no scanner, so a scan reads the newest picture in a folder, which the program's .config
+// names in appSettings "CardScannerFolder" (relative to the program's folder). A text file of the same
+// name beside the picture gives the ID card's fields as key=value lines (Name, Sex, People, Birthday,
+// Address, Signdate, Validterm, Number, Other, and HeadImage: a picture's file name in the folder).
+// The scanner's button is a new picture arriving in the folder.
+using System;
+using System.Configuration;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
+{
+    public class FolderScanner : ICardIdentifyEquipment
+    {
+        public const string FolderSetting = "CardScannerFolder";
+        private static readonly string[] pictureTypes = { ".bmp", ".jpg", ".jpeg", ".png", ".gif" };
+
+        private readonly EquitOpItem[] opItems;
+        private readonly Timer buttonWatch = new Timer();
+        private DateTime lastSeen;
+
+        public event ButtonScanEventHandler ButtonSacn;
+
+        /// <summary>Built by CardIdentifyEquips on its parent's thread, where the button is watched.</summary>
+        public FolderScanner(Control parent)
+        {
+            opItems = new EquitOpItem[]
+            {
+                new EquitOpItem(this, "IDCard", "扫描身份证", null, Keys.F7),
+                new EquitOpItem(this, "Photo", "扫描照片", null, Keys.F8)
+            };
+            string newest = NewestPicture();
+            lastSeen = newest == null ? DateTime.MinValue : File.GetLastWriteTime(newest);
+            buttonWatch.Interval = 300;
+            buttonWatch.Tick += new EventHandler(WatchButton);
+            buttonWatch.Start();
+        }
+
+        /// <summary>The folder the setting names.</summary>
+        public static string Folder
+        {
+            get
+            {
+                string folder = ConfigurationManager.AppSettings[FolderSetting];
+                return Path.Combine(Application.StartupPath, string.IsNullOrEmpty(folder) ? "scans" : folder);
+            }
+        }
+
+        public Image LogoImage
+        {
+            get { return null; }
+        }
+
+        public string EquipmentName
+        {
+            get { return "文件夹扫描仪"; }
+        }
+
+        public string EquipmentRemark
+        {
+            get { return "读取文件夹中最新的图片：" + Folder; }
+        }
+
+        public string EquipVersion
+        {
+            get { return Assembly.GetExecutingAssembly().GetName().Version.ToString(); }
+        }
+
+        public EquitOpItem[] OpItems
+        {
+            get { return opItems; }
+        }
+
+        public bool SuggestHorizontal
+        {
+            get { return true; }
+        }
+
+        public CardIdentifyResult Scan(EquitOpItem opItem)
+        {
+            string picture = NewestPicture();
+            return picture == null ? null : Read(picture, opItem.Name == "Photo" ? CardTypes.Photo : CardTypes.IDCard);
+        }
+
+        public void ShowParamDlg()
+        {
+            using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+            {
+                dlg.Description = "请选择扫描图片所在的文件夹";
+                dlg.SelectedPath = Folder;
+                if (dlg.ShowDialog() != DialogResult.OK) return;
+                Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                config.AppSettings.Settings.Remove(FolderSetting);
+                config.AppSettings.Settings.Add(FolderSetting, dlg.SelectedPath);
+                config.Save();
+                ConfigurationManager.RefreshSection("appSettings");
+            }
+        }
+
+        public void UnInitialize()
+        {
+            buttonWatch.Stop();
+        }
+
+        /// <summary>A picture newer than the last one seen is a press of the scanner's button.</summary>
+        private void WatchButton(object sender, EventArgs e)
+        {
+            string picture = NewestPicture();
+            if (picture == null || File.GetLastWriteTime(picture) <= lastSeen) return;
+            lastSeen = File.GetLastWriteTime(picture);
+            if (ButtonSacn != null)
+                ButtonSacn(this, new ButtonScanEventArgs(this, Read(picture, CardTypes.IDCard)));
+        }
+
+        private static string NewestPicture()
+        {
+            if (!Directory.Exists(Folder)) return null;
+            string newest = null;
+            foreach (string file in Directory.GetFiles(Folder))
+                if (Array.IndexOf(pictureTypes, Path.GetExtension(file).ToLowerInvariant()) >= 0
+                    && (newest == null || File.GetLastWriteTime(file) > File.GetLastWriteTime(newest)))
+                    newest = file;
+            return newest;
+        }
+
+        private static Image Load(string file)
+        {
+            return Image.FromStream(new MemoryStream(File.ReadAllBytes(file)));
+        }
+
+        private static CardIdentifyResult Read(string picture, CardTypes cardType)
+        {
+            CardIdentifyResult result = new CardIdentifyResult(cardType, 0);
+            result.Image = Load(picture);
+            string fields = Path.ChangeExtension(picture, ".txt");
+            if (cardType != CardTypes.IDCard || !File.Exists(fields)) return result;
+            foreach (string line in File.ReadAllLines(fields))
+            {
+                int split = line.IndexOf('=');
+                if (split < 0) continue;
+                string key = line.Substring(0, split).Trim(), value = line.Substring(split + 1).Trim();
+                if (key == "HeadImage")
+                    result.HeadImage = Load(Path.Combine(Folder, value));
+                else
+                {
+                    PropertyInfo field = typeof(CardIdentifyResult).GetProperty(key);
+                    if (field != null && field.PropertyType == typeof(string)) field.SetValue(result, value, null);
+                }
+            }
+            return result;
+        }
+    }
+}
