@@ -6,7 +6,7 @@ namespace TELRAVIK.Hardware.CardIdentify
 {
     public class PhotoFile
     {
-        public static readonly string Path = Application.StartupPath + "\\PhotoFiles\\";
+        public static readonly string Path = System.IO.Path.Combine(Application.StartupPath, "PhotoFiles") + System.IO.Path.DirectorySeparatorChar;
 
         public static bool Save()
         {
