@@ -29,8 +29,8 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
         {
             opItems = new EquitOpItem[]
             {
-                new EquitOpItem(this, "IDCard", "扫描身份证", null, Keys.F7),
-                new EquitOpItem(this, "Photo", "扫描照片", null, Keys.F8)
+                new EquitOpItem(this, "IDCard", "扫描身份证", Square(Color.SteelBlue), Keys.F7),
+                new EquitOpItem(this, "Photo", "扫描照片", Square(Color.SeaGreen), Keys.F8)
             };
             string newest = NewestPicture();
             lastSeen = newest == null ? DateTime.MinValue : File.GetLastWriteTime(newest);
@@ -51,7 +51,16 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
 
         public Image LogoImage
         {
-            get { return null; }
+            get { return Square(Color.DimGray); }
+        }
+
+        /// <summary>A plain 16×16 square of one colour, the stand-in's only art.</summary>
+        private static Image Square(Color color)
+        {
+            Bitmap square = new Bitmap(16, 16);
+            using (Graphics g = Graphics.FromImage(square))
+                g.Clear(color);
+            return square;
         }
 
         public string EquipmentName
