@@ -79,7 +79,7 @@ namespace TELRAVIK.Hardware.Tests
         }
 
         [Fact]
-        public void EditedPartBecomesTheStretchedAndHeadImage()
+        public void ImportedPictureIsEditedIntoTheStretchedAndHeadImage()
         {
             Ui.Run(() =>
             {
@@ -87,8 +87,11 @@ namespace TELRAVIK.Hardware.Tests
                 identify.IsFromHeadImage = true;
                 identify.HeadImage = new PictureBox();
                 Form form = Pictures.Host(identify);
-                PutIDCard();
-                Ui.Field<ToolStrip>(identify, "tsTool").Items["tlsScanner1_2"].PerformClick();
+                string card = Pictures.Put("card.png", 300, 190);
+                Ui.WhenFileDialog(card);
+                Ui.Click(identify, "tlsImport");
+                Assert.Equal(new Size(300, 190), identify.OriginalImage.Size);
+                Assert.Same(identify.OriginalImage, identify.Photo);
 
                 Ui.WhenShown<EditPhoto>(dlg =>
                 {

@@ -109,6 +109,7 @@ namespace TELRAVIK.Hardware.Tests
         {
             new Bitmap(40, 30).Save(PhotoFile.Path + "a.png");
             new Bitmap(50, 20).Save(PhotoFile.Path + "b.png");
+            string elsewhere = Pictures.Put("elsewhere.png", 70, 60);
             Ui.Run(() =>
             {
                 string message = null;
@@ -129,11 +130,13 @@ namespace TELRAVIK.Hardware.Tests
                     Assert.Null(dlg.Photo);
                     Assert.Single(files.Items);
 
-                    files.SelectedItem = "a.png";
+                    Ui.WhenFileDialog(elsewhere);
+                    Ui.Click(dlg, "btnOpenFile");
+                    Assert.Equal(new Size(70, 60), dlg.Photo.Size);
                     Ui.Click(dlg, "btnOK");
                 });
                 Assert.Equal(DialogResult.OK, list.ShowDialog());
-                Assert.Equal(PhotoFile.Path + "a.png", list.PhotoName);
+                Assert.Equal(elsewhere, list.PhotoName);
             });
             Assert.Equal(new[] { "a.png" }, PhotoFile.GetPhotosFileName());
         }

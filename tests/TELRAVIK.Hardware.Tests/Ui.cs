@@ -84,6 +84,17 @@ namespace TELRAVIK.Hardware.Tests
             });
         }
 
+        /// <summary>Called on the UI thread: answers the next file dialog by choosing the file.</summary>
+        public static void WhenFileDialog(string file)
+        {
+            WhenShown(form => form.GetType().Name == "DialogForm", form =>
+            {
+                object dialog = Field<object>(form, "owner");
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+            });
+        }
+
         private static void WhenShown(Func<Form, bool> match, Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -104,7 +115,11 @@ namespace TELRAVIK.Hardware.Tests
         /// <summary>A private member of a library form or control, by name.</summary>
         public static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(owner);
+            }
         }
 
         /// <summary>Clicks a private button or tool strip item of a library form or control.</summary>
