@@ -147,41 +147,118 @@ namespace TELRAVIK.Hardware.Industrial
 	/// </summary>
 	public interface IEquipment
 	{
+		#region 信号通道
+		/// <summary>
+		/// 1、获取指定序号的信号通道。
+		/// </summary>
 		ISignalChannel GetSignalChannel(int chnNo);
+
+		/// <summary>
+		/// 2、获取指定编码的信号通道。
+		/// </summary>
 		ISignalChannel GetSignalChannel(string coding);
+
+		/// <summary>
+		/// 20、信号通道个数。
+		/// </summary>
+		int SignalChannelCount{get;}
+
+		/// <summary>
+		/// 21、22、获取指定通道的信号类型。
+		/// </summary>
+		SignalKinds GetSignalKind(int chnNo);
+		SignalKinds GetSignalKind(string coding);
+		#endregion
+
+		#region 读写信号通道值
+		/// <summary>
+		/// 3～8、读指定序号或编码的信号通道值。
+		/// </summary>
 		EquipIOResults ReadSignalValue(int chnNo,out string value);
 		EquipIOResults ReadSignalValue(int chnNo,out double value);
 		EquipIOResults ReadSignalValue(int chnNo,out SwitchStates value);
 		EquipIOResults ReadSignalValue(string coding,out string value);
 		EquipIOResults ReadSignalValue(string coding,out double value);
 		EquipIOResults ReadSignalValue(string coding,out SwitchStates value);
+
+		/// <summary>
+		/// 9～14、写指定序号或编码的信号通道值。
+		/// </summary>
 		EquipIOResults WriteSignalValue(int chnNo,string value);
 		EquipIOResults WriteSignalValue(int chnNo,double value);
 		EquipIOResults WriteSignalValue(int chnNo,SwitchStates value);
 		EquipIOResults WriteSignalValue(string coding,string value);
 		EquipIOResults WriteSignalValue(string coding,double value);
 		EquipIOResults WriteSignalValue(string coding,SwitchStates value);
+
+		/// <summary>
+		/// 15、16、异步读信号通道值，完成后触发AsyncReadComplete事件。
+		/// </summary>
 		void BeginReadSignalValue(int chnNo);
 		void BeginReadSignalValue(string coding);
+
+		/// <summary>
+		/// 17～19、23～25、异步写信号通道值，完成后触发AsyncWriteComplete事件。
+		/// </summary>
 		void BeginWriteSignalValue(int chnNo,string value);
 		void BeginWriteSignalValue(int chnNo,double value);
 		void BeginWriteSignalValue(int chnNo,SwitchStates value);
 		void BeginWriteSignalValue(string coding,string value);
 		void BeginWriteSignalValue(string coding,double value);
 		void BeginWriteSignalValue(string coding,SwitchStates value);
-		int SignalChannelCount{get;}
-		SignalKinds GetSignalKind(int chnNo);
-		SignalKinds GetSignalKind(string coding);
-		object Tag{get;set;}
-		string Manufacturer{get;}
-		string Name{get;}
-		string Description{get;}
-		bool Initialize();
-		void Release();
-		bool Open();
-		void Close();
+
+		/// <summary>
+		/// 34、异步读通道值操作完成事件。
+		/// </summary>
 		event EquipAsyncIOEventHandler AsyncReadComplete;
+
+		/// <summary>
+		/// 35、异步写通道值操作完成事件。
+		/// </summary>
 		event EquipAsyncIOEventHandler AsyncWriteComplete;
+		#endregion
+
+		#region 设备
+		/// <summary>
+		/// 26、附加数据。
+		/// </summary>
+		object Tag{get;set;}
+
+		/// <summary>
+		/// 27、制造商。
+		/// </summary>
+		string Manufacturer{get;}
+
+		/// <summary>
+		/// 28、设备名称。
+		/// </summary>
+		string Name{get;}
+
+		/// <summary>
+		/// 29、设备说明。
+		/// </summary>
+		string Description{get;}
+
+		/// <summary>
+		/// 30、初始化设备。
+		/// </summary>
+		bool Initialize();
+
+		/// <summary>
+		/// 31、释放设备。
+		/// </summary>
+		void Release();
+
+		/// <summary>
+		/// 32、打开设备。
+		/// </summary>
+		bool Open();
+
+		/// <summary>
+		/// 33、关闭设备。
+		/// </summary>
+		void Close();
+		#endregion
 	}
 
 	/// <summary>
