@@ -58,9 +58,8 @@ namespace TELRAVIK.Data
         /// <summary>The row the key finds, built by the named constructor; null when none matches.</summary>
         public object GetObjectByConstructor(Type type, Key key, string constructorName, params FieldValue[] values)
         {
-            KeyValuePair<string, object> where = KeyOf(type, key);
-            Array found = Select(type, " WHERE " + where.Key + " = @p0", "", new List<object> { where.Value },
-                constructorName, values);
+            List<object> parameters = new List<object>();
+            Array found = Select(type, Where(new[] { KeyOf(type, key) }, parameters), "", parameters, constructorName, values);
             return found.Length == 0 ? null : found.GetValue(0);
         }
 
@@ -75,15 +74,13 @@ namespace TELRAVIK.Data
         private Array Select(Type type, string where, string orderBy, List<object> parameters,
             string constructorName, FieldValue[] values)
         {
-            ConstructorInfo constructor = null;
-            foreach (ConstructorInfo candidate in type.GetConstructors(Members))
-            {
-                BrokerConstructor mark = (BrokerConstructor)Attribute.GetCustomAttribute(candidate, typeof(BrokerConstructor));
-                if (mark != null && mark.Name == constructorName) constructor = candidate;
-            }
+            BrokerConstructor mark;
+            ConstructorInfo constructor = BrokerConstructorOf(type, constructorName, out mark);
             if (constructor == null)
                 throw new MissingMethodException(type.FullName + " has no broker constructor \"" + constructorName + "\".");
 
+            ParameterInfo[] parameterInfos = constructor.GetParameters();
+            List<FieldInfo> columns = Columns(type);
             List<object> rows = new List<object>();
             using (DbConnection connection = source.Open())
             using (DbCommand command = Command(connection, "SELECT * FROM " + TableOf(type) + where + orderBy, parameters))
@@ -91,12 +88,11 @@ namespace TELRAVIK.Data
             {
                 while (reader.Read())
                 {
-                    ParameterInfo[] parameterInfos = constructor.GetParameters();
                     object[] arguments = new object[parameterInfos.Length];
                     for (int i = 0; i < arguments.Length; i++)
                         arguments[i] = FromDb(reader[values[i].Column], parameterInfos[i].ParameterType);
                     object obj = constructor.Invoke(arguments);
-                    foreach (FieldInfo field in Columns(type))
+                    foreach (FieldInfo field in columns)
                         field.SetValue(obj, FromDb(reader[ColumnOf(field)], field.FieldType));
                     rows.Add(obj);
                 }
@@ -162,25 +158,33 @@ namespace TELRAVIK.Data
         private static IList<KeyValuePair<string, object>> RowKey(object obj)
         {
             List<KeyValuePair<string, object>> key = new List<KeyValuePair<string, object>>();
-            List<FieldInfo> fields = Columns(obj.GetType());
-            foreach (FieldInfo field in fields)
+            foreach (FieldInfo field in Columns(obj.GetType()))
                 if (Attribute.IsDefined(field, typeof(PrimaryKey)))
                     key.Add(new KeyValuePair<string, object>(ColumnOf(field), field.GetValue(obj)));
             if (key.Count > 0) return key;
 
-            foreach (ConstructorInfo constructor in obj.GetType().GetConstructors(Members))
-            {
-                BrokerConstructor mark = (BrokerConstructor)Attribute.GetCustomAttribute(constructor, typeof(BrokerConstructor));
-                if (mark == null || mark.Name != "CreateByPK") continue;
+            BrokerConstructor mark;
+            if (BrokerConstructorOf(obj.GetType(), "CreateByPK", out mark) != null)
                 foreach (string name in mark.FieldNames)
                 {
                     FieldInfo field = FieldOf(obj.GetType(), name);
                     key.Add(new KeyValuePair<string, object>(ColumnOf(field), field.GetValue(obj)));
                 }
-            }
             if (key.Count == 0)
                 throw new InvalidOperationException(obj.GetType().FullName + " has no key.");
             return key;
+        }
+
+        /// <summary>The constructor whose [BrokerConstructor] has the name, with that mark; null when there is none.</summary>
+        private static ConstructorInfo BrokerConstructorOf(Type type, string name, out BrokerConstructor mark)
+        {
+            foreach (ConstructorInfo constructor in type.GetConstructors(Members))
+            {
+                mark = (BrokerConstructor)Attribute.GetCustomAttribute(constructor, typeof(BrokerConstructor));
+                if (mark != null && mark.Name == name) return constructor;
+            }
+            mark = null;
+            return null;
         }
 
         private static KeyValuePair<string, object> KeyOf(Type type, Key key)
