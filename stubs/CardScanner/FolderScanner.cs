@@ -32,8 +32,7 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
                 new EquitOpItem(this, "IDCard", "扫描身份证", Square(Color.SteelBlue), Keys.F7),
                 new EquitOpItem(this, "Photo", "扫描照片", Square(Color.SeaGreen), Keys.F8)
             };
-            string newest = NewestPicture();
-            lastSeen = newest == null ? DateTime.MinValue : File.GetLastWriteTime(newest);
+            NewestPicture(out lastSeen);
             buttonWatch.Interval = 300;
             buttonWatch.Tick += new EventHandler(WatchButton);
             buttonWatch.Start();
@@ -90,7 +89,8 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
 
         public CardIdentifyResult Scan(EquitOpItem opItem)
         {
-            string picture = NewestPicture();
+            DateTime written;
+            string picture = NewestPicture(out written);
             return picture == null ? null : Read(picture, opItem.Name == "Photo" ? CardTypes.Photo : CardTypes.IDCard);
         }
 
@@ -117,21 +117,30 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
         /// <summary>A picture newer than the last one seen is a press of the scanner's button.</summary>
         private void WatchButton(object sender, EventArgs e)
         {
-            string picture = NewestPicture();
-            if (picture == null || File.GetLastWriteTime(picture) <= lastSeen) return;
-            lastSeen = File.GetLastWriteTime(picture);
+            DateTime written;
+            string picture = NewestPicture(out written);
+            if (picture == null || written <= lastSeen) return;
+            lastSeen = written;
             if (ButtonSacn != null)
                 ButtonSacn(this, new ButtonScanEventArgs(this, Read(picture, CardTypes.IDCard)));
         }
 
-        private static string NewestPicture()
+        /// <summary>The newest picture in the folder and when it was written; null and MinValue when there is none.</summary>
+        private static string NewestPicture(out DateTime written)
         {
-            if (!Directory.Exists(Folder)) return null;
             string newest = null;
+            written = DateTime.MinValue;
+            if (!Directory.Exists(Folder)) return null;
             foreach (string file in Directory.GetFiles(Folder))
-                if (Array.IndexOf(pictureTypes, Path.GetExtension(file).ToLowerInvariant()) >= 0
-                    && (newest == null || File.GetLastWriteTime(file) > File.GetLastWriteTime(newest)))
+            {
+                if (Array.IndexOf(pictureTypes, Path.GetExtension(file).ToLowerInvariant()) < 0) continue;
+                DateTime time = File.GetLastWriteTime(file);
+                if (newest == null || time > written)
+                {
                     newest = file;
+                    written = time;
+                }
+            }
             return newest;
         }
 
