@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -101,12 +100,12 @@ namespace TELRAVIK.Hardware.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                List<Form> shown = new List<Form>();
+                Form shown = null;
                 foreach (Form form in Application.OpenForms)
-                    if (form.Visible && match(form)) shown.Add(form);
-                if (shown.Count == 0) return;
+                    if (form.Visible && match(form)) shown = form;
+                if (shown == null) return;
                 timer.Dispose();
-                try { answer(shown[shown.Count - 1]); }
+                try { answer(shown); }
                 catch (Exception e) { answerError = answerError ?? e; }
             };
             timer.Start();
