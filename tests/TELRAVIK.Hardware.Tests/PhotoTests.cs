@@ -33,6 +33,8 @@ namespace TELRAVIK.Hardware.Tests
                 ImageViewBox view = Ui.Field<ImageViewBox>(box, "imgvbPicView");
                 Pictures.Drag(view, new Point(20, 30), new Point(80, 70));
                 Assert.Equal(new Size(60, 40), photo.Image.Size);
+                Pictures.Click(view, new Point(100, 100));
+                Assert.Equal(new Size(60, 40), photo.Image.Size);
                 form.Close();
 
                 PhotoGatherBox next = new PhotoGatherBox();
@@ -74,7 +76,7 @@ namespace TELRAVIK.Hardware.Tests
         }
 
         [Fact]
-        public void EditPhotoZoomsRotatesAndReturnsTheSelection()
+        public void EditPhotoZoomsRotatesAndReturnsAndKeepsTheSelection()
         {
             Ui.Run(() =>
             {
@@ -95,12 +97,21 @@ namespace TELRAVIK.Hardware.Tests
                     Ui.WhenMessage(DialogResult.OK, text => message = text);
                     Ui.Click(dlg, "tlsSelect");
                     Assert.True(dlg.Visible);
-                    view.SelectRect = new RectangleF(10, 20, 50, 60);
-                    Ui.Click(dlg, "tlsSelect");
+                    Pictures.Drag(view, new Point(10, 20), new Point(60, 80));
+                    Pictures.DoubleClick(view, new Point(30, 40));
                 });
                 Assert.Equal(DialogResult.OK, edit.ShowDialog());
                 Assert.Equal("未选取图片的有效部分！", message);
                 Assert.Equal(new Size(50, 60), edit.Photo.Size);
+
+                RectangleF kept = RectangleF.Empty;
+                Ui.WhenShown<EditPhoto>(dlg =>
+                {
+                    kept = Ui.Field<ImageViewBox>(dlg, "ivbImage").SelectRect;
+                    Ui.Click(dlg, "tlsCancel");
+                });
+                new EditPhoto(new Bitmap(200, 100)).ShowDialog();
+                Assert.Equal(new RectangleF(10, 20, 50, 60), kept);
             });
         }
 

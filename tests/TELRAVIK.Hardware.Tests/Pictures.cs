@@ -48,6 +48,22 @@ namespace TELRAVIK.Hardware.Tests
             Mouse(control, "OnMouseUp", to);
         }
 
+        /// <summary>Presses and lets go of the mouse at one point, without a drag.</summary>
+        public static void Click(Control control, Point at)
+        {
+            Mouse(control, "OnMouseDown", at);
+            Mouse(control, "OnMouseUp", at);
+        }
+
+        /// <summary>Two clicks at one point, the second a double-click, in the order Windows sends them.</summary>
+        public static void DoubleClick(Control control, Point at)
+        {
+            Click(control, at);
+            Mouse(control, "OnMouseDown", at);
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            Mouse(control, "OnMouseUp", at);
+        }
+
         private static void Mouse(Control control, string handler, Point at)
         {
             typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)

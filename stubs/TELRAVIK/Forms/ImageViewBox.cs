@@ -8,7 +8,8 @@ namespace TELRAVIK.Forms
 {
     /// <summary>
     /// Shows an image scaled by ZoomScale (or fitted to the box while IsAutoZoomSize), with scroll
-    /// bars; with SelectRectEnable the user drags a rectangle, kept in image pixels.
+    /// bars; with SelectRectEnable the user drags a rectangle, kept in image pixels. A click without
+    /// a drag leaves the selection as it was.
     /// </summary>
     public class ImageViewBox : Panel
     {
@@ -18,6 +19,8 @@ namespace TELRAVIK.Forms
         private RectangleF selectRect = RectangleF.Empty;
         private bool selectRectEnable;
         private PointF? dragStart;
+        private Rectangle clickBox;
+        private bool dragging;
 
         public event EventHandler SelectRectChanged;
 
@@ -119,13 +122,19 @@ namespace TELRAVIK.Forms
         {
             base.OnMouseDown(e);
             if (selectRectEnable && image != null && e.Button == MouseButtons.Left)
+            {
                 dragStart = ToImage(e.Location);
+                // The mouse leaving this box around the press is what makes a drag, as in Windows.
+                clickBox = new Rectangle(e.Location - new Size(SystemInformation.DragSize.Width / 2, SystemInformation.DragSize.Height / 2), SystemInformation.DragSize);
+                dragging = false;
+            }
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (dragStart == null) return;
+            if (dragStart == null || (!dragging && clickBox.Contains(e.Location))) return;
+            dragging = true;
             PointF a = dragStart.Value, b = ToImage(e.Location);
             SelectRect = RectangleF.FromLTRB(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), Math.Max(a.X, b.X), Math.Max(a.Y, b.Y));
         }
@@ -136,7 +145,7 @@ namespace TELRAVIK.Forms
             {
                 OnMouseMove(e);
                 dragStart = null;
-                if (SelectRectChanged != null) SelectRectChanged(this, EventArgs.Empty);
+                if (dragging && SelectRectChanged != null) SelectRectChanged(this, EventArgs.Empty);
             }
             base.OnMouseUp(e);
         }
