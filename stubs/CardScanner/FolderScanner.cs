@@ -21,6 +21,8 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
         private readonly EquitOpItem[] opItems;
         private readonly Timer buttonWatch = new Timer();
         private DateTime lastSeen;
+        /// <summary>The folder picked in the parameters dialog while the program runs (Mono does not reload appSettings).</summary>
+        private static string pickedFolder;
 
         public event ButtonScanEventHandler ButtonSacn;
 
@@ -38,12 +40,12 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
             buttonWatch.Start();
         }
 
-        /// <summary>The folder the setting names.</summary>
+        /// <summary>The folder the setting names, or the one picked since the program started.</summary>
         public static string Folder
         {
             get
             {
-                string folder = ConfigurationManager.AppSettings[FolderSetting];
+                string folder = pickedFolder ?? ConfigurationManager.AppSettings[FolderSetting];
                 return Path.Combine(Application.StartupPath, string.IsNullOrEmpty(folder) ? "scans" : folder);
             }
         }
@@ -105,7 +107,9 @@ namespace TELRAVIK.Hardware.CardIdentify.FolderScanner
                 config.AppSettings.Settings.Remove(FolderSetting);
                 config.AppSettings.Settings.Add(FolderSetting, dlg.SelectedPath);
                 config.Save();
-                ConfigurationManager.RefreshSection("appSettings");
+                pickedFolder = dlg.SelectedPath;
+                // Pictures already in the new folder are no press of the button.
+                NewestPicture(out lastSeen);
             }
         }
 

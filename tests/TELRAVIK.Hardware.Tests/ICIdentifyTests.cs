@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -106,6 +107,48 @@ namespace TELRAVIK.Hardware.Tests
                 Assert.Same(identify.StretchedImage, identify.Photo);
                 form.Close();
             });
+        }
+
+        [Fact]
+        public void ScannerParametersPickTheFolderThatTheButtonWatchUsesAtOnce()
+        {
+            string picked = Path.Combine(Application.StartupPath, "picked");
+            if (Directory.Exists(picked)) Directory.Delete(picked, true);
+            Directory.CreateDirectory(picked);
+            Ui.Run(() =>
+            {
+                ICIdentify identify = new ICIdentify();
+                Form form = Pictures.Host(identify);
+                try
+                {
+                    PickScannerFolder(picked);
+                    Assert.Equal(picked, ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["CardScannerFolder"].Value);
+                    bool scanned = false;
+                    identify.Scanned += delegate { scanned = true; };
+                    using (Bitmap picture = new Bitmap(120, 80))
+                        picture.Save(Path.Combine(picked, "new.png"));
+                    Assert.True(Ui.WaitFor(() => scanned));
+                    Assert.Equal(new Size(120, 80), identify.Photo.Size);
+                }
+                finally
+                {
+                    PickScannerFolder(Pictures.Scans);
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>Picks the scanner stand-in's folder through the set-up dialog's parameters button.</summary>
+        private static void PickScannerFolder(string folder)
+        {
+            Ui.WhenShown<CardEquipSetDlg>(set =>
+            {
+                Ui.Field<ListView>(set, "lvwEquips").Items[0].Selected = true;
+                Ui.WhenFileDialog(folder);
+                Ui.Click(set, "btnSetParam");
+                Ui.Click(set, "btnCloseWin");
+            });
+            new CardEquipSetDlg().ShowDialog();
         }
 
         [Fact]

@@ -83,14 +83,16 @@ namespace TELRAVIK.Hardware.Tests
             });
         }
 
-        /// <summary>Called on the UI thread: answers the next file dialog by choosing the file.</summary>
-        public static void WhenFileDialog(string file)
+        /// <summary>Called on the UI thread: answers the next file or folder dialog by choosing the file or folder.</summary>
+        public static void WhenFileDialog(string path)
         {
             WhenShown(form => form.GetType().Name == "DialogForm", form =>
             {
                 object dialog = Field<object>(form, "owner");
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
-                Field<Button>(dialog, "openSaveButton").PerformClick();
+                FolderBrowserDialog folders = dialog as FolderBrowserDialog;
+                if (folders != null) folders.SelectedPath = path;
+                else Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                Field<Button>(dialog, folders != null ? "okButton" : "openSaveButton").PerformClick();
             });
         }
 
