@@ -80,7 +80,9 @@ int TV_GetDTMFChar(int ch)
 {
     Channel *c = chn(ch);
     if (c->dtmf[c->dtmfHead] == 0) return -1;
-    return (unsigned char)c->dtmf[c->dtmfHead++];
+    int digit = (unsigned char)c->dtmf[c->dtmfHead++];
+    if (c->dtmf[c->dtmfHead] == 0) { c->dtmf[0] = 0; c->dtmfHead = 0; } /* all read: the queue starts over */
+    return digit;
 }
 void TV_FlushDTMF(int ch) { chn(ch)->dtmf[0] = 0; chn(ch)->dtmfHead = 0; }
 
