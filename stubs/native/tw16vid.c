@@ -76,15 +76,15 @@ int TV_ReceiveCallingID(int ch, char *callFromId, int length)
     c->callingId[0] = 0;
     return n;
 }
+void TV_FlushDTMF(int ch) { chn(ch)->dtmf[0] = 0; chn(ch)->dtmfHead = 0; }
 int TV_GetDTMFChar(int ch)
 {
     Channel *c = chn(ch);
     if (c->dtmf[c->dtmfHead] == 0) return -1;
     int digit = (unsigned char)c->dtmf[c->dtmfHead++];
-    if (c->dtmf[c->dtmfHead] == 0) { c->dtmf[0] = 0; c->dtmfHead = 0; } /* all read: the queue starts over */
+    if (c->dtmf[c->dtmfHead] == 0) TV_FlushDTMF(ch); /* all read: the queue starts over */
     return digit;
 }
-void TV_FlushDTMF(int ch) { chn(ch)->dtmf[0] = 0; chn(ch)->dtmfHead = 0; }
 
 /* ---- tones ---- */
 int TV_CheckSignal(int ch, int *signalNum, int *signalLength)
