@@ -74,13 +74,13 @@ int TV_ReceiveCallingID(int ch, char *callFromId, int length)
     memcpy(callFromId, c->callingId, n);
     callFromId[n] = 0;
     c->callingId[0] = 0;
-    return n;
+    return n > 0; /* 1: a number was received, 0: none */
 }
 void TV_FlushDTMF(int ch) { chn(ch)->dtmf[0] = 0; chn(ch)->dtmfHead = 0; }
 int TV_GetDTMFChar(int ch)
 {
     Channel *c = chn(ch);
-    if (c->dtmf[c->dtmfHead] == 0) return -1;
+    if (c->dtmf[c->dtmfHead] == 0) return 0; /* no key pressed */
     int digit = (unsigned char)c->dtmf[c->dtmfHead++];
     if (c->dtmf[c->dtmfHead] == 0) TV_FlushDTMF(ch); /* all read: the queue starts over */
     return digit;

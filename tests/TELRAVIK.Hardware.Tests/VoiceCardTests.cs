@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Runtime.InteropServices;
 using TELRAVIK.Hardware.TelCard;
 using TELRAVIK.Hardware.TelCard.MayStar;
@@ -149,12 +150,32 @@ namespace TELRAVIK.Hardware.Tests
             channel.StopRecordFile();
             Assert.Equal(audio, File.ReadAllBytes(file));
 
+            // On a thread of its own, so that no stale stack slot keeps the buffer alive.
+            WeakReference buffer = null;
+            Exception failure = null;
+            Thread recorder = new Thread(() =>
+            {
+                try { buffer = RecordIntoBuffer(channel, audio); }
+                catch (Exception e) { failure = e; }
+            });
+            recorder.Start();
+            recorder.Join();
+            Assert.Null(failure);
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(buffer.IsAlive);
+        }
+
+        /// <summary>Records into a byte array and stops; the array is left for the collector once the card lets it go.</summary>
+        private static WeakReference RecordIntoBuffer(IMACardChannel channel, byte[] audio)
+        {
             byte[] buffer = new byte[4];
             Assert.Equal(0, channel.StartRecord(buffer, buffer.Length));
             TWStub_PushAudio(3, audio, 3);
             Assert.Equal(1, channel.RecordRest());
             Assert.Equal(0, channel.StopRecord());
             Assert.Equal(new byte[] { 1, 2, 3, 0 }, buffer);
+            return new WeakReference(buffer);
         }
 
         [Fact]

@@ -11,6 +11,8 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 	{
         /// <summary> 记录是否发生了呼叫（仅用于外线模块，因为天微的接口提供不了是否摘机功能）</summary>
         private bool isOffHookEL = false;
+        /// <summary>The buffer pinned for the card by StartRecord(byte[], int), freed by StopRecord or the next start.</summary>
+        private GCHandle recordHandle;
 
 		public TWIChannel(IMACard telCard, int channelNo):base(telCard, channelNo)
 		{}
@@ -95,22 +97,21 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 		public override string ReceiveCallingID()
 		{
 			StringBuilder buffer = new StringBuilder(24);
-			// The card returns the number of characters written; ToString(0, result) throws if
-			// that is negative or larger than the buffer.
+			// The card returns 1 when it has received a calling number and 0 when it has not.
 			int result = Tw16vidAPIs.TV_ReceiveCallingID(ChanelNo, buffer, 24);
-			return buffer.ToString(0,result);
+			return result == 1 ? buffer.ToString() : "";
 		}
 
 		/// <summary>
-		/// Drains the card's DTMF queue until it reports -1; with no digits pending this returns an
-		/// empty string.
+		/// Drains the card's DTMF queue until it reports 0 (no key pressed); with no digits pending
+		/// this returns an empty string.
 		/// </summary>
 		public override string GetDTMFStr()
 		{
 			int ch;
 			string dtmf = "";
 			ch = Tw16vidAPIs.TV_GetDTMFChar(ChanelNo);
-			while(ch!=-1)
+			while(ch>0)
 			{
 				dtmf += Convert.ToChar(ch);
 				ch = Tw16vidAPIs.TV_GetDTMFChar(ChanelNo);
@@ -193,10 +194,10 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 
 		public override int StartRecord(byte[] buffer, int size)
 		{
-			// The pinned handle is never freed here, so the buffer stays fixed in memory for the
-			// card to write into.
-			GCHandle pinnedArray = GCHandle.Alloc(buffer,GCHandleType.Pinned);
-			return Tw16vidAPIs.TV_StartRecord( ChanelNo,pinnedArray.AddrOfPinnedObject(),size);
+			// The buffer stays pinned for the card to write into until StopRecord or the next start.
+			if (recordHandle.IsAllocated) recordHandle.Free();
+			recordHandle = GCHandle.Alloc(buffer,GCHandleType.Pinned);
+			return Tw16vidAPIs.TV_StartRecord( ChanelNo,recordHandle.AddrOfPinnedObject(),size);
 		}
 
 		public override int StartRecord(IntPtr buffer, int size)
@@ -211,7 +212,9 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 
 		public override int StopRecord()
 		{
-			return Tw16vidAPIs.TV_StopRecord(ChanelNo);
+			int result = Tw16vidAPIs.TV_StopRecord(ChanelNo);
+			if (recordHandle.IsAllocated) recordHandle.Free();
+			return result;
 		}
 
 		public override int StartPlayFile(string fileName)
