@@ -293,10 +293,10 @@ namespace TELRAVIK.Hardware.CardIdentify
 
 						foreach(Type intf in intfs)
 						{
-							// Only a type that implements ICardIdentifyEquipment directly by this
-							// exact interface is counted, and only once because of the break
+							// Only a creatable type that implements ICardIdentifyEquipment directly by
+							// this exact interface is counted, and only once because of the break
 							// below.
-							if(!intf.Equals(typeof(ICardIdentifyEquipment)))continue;
+							if(!intf.Equals(typeof(ICardIdentifyEquipment)) || type.IsAbstract)continue;
 
 							Explanation info=Explanation.GetTypeExplanation(type);
 							if(info==null)

@@ -29,7 +29,7 @@ namespace TELRAVIK.Hardware.GSMModem
 		}
 		public static IGSMModem GetGSMModem(string dllPath)
 		{
-            // Only files matching the driver name pattern are tried. The first type that
+            // Only files matching the driver name pattern are tried. The first creatable type that
             // implements IGSMModem wins, and Directory.GetFiles does not guarantee file order.
             string[] files = Directory.GetFiles(DirFileIO.GetValidPath(dllPath), "TELRAVIK.Hardware.GSMModem.*.dll");
 			for (int i = 0; i < files.GetLength(0); i++)
@@ -45,7 +45,7 @@ namespace TELRAVIK.Hardware.GSMModem
 							Type[] interfaceTypes = t.GetInterfaces();
 							foreach(Type i2 in interfaceTypes)
 							{
-								if(i2.Equals(typeof (IGSMModem)))
+								if(i2.Equals(typeof (IGSMModem)) && !t.IsAbstract)
 								{
 									// The driver type needs a public parameterless constructor.
 									return Activator.CreateInstance(t) as IGSMModem;
