@@ -122,7 +122,9 @@ namespace TELRAVIK.Hardware.CardIdentify
 		private void btnAddEquip_Click(object sender, System.EventArgs e)
 		{
 			AllCardEquipDlg dlg=new AllCardEquipDlg ();
-			if(dlg.ShowDialog ()!=DialogResult.OK)
+			DialogResult result=dlg.ShowDialog ();
+			dlg.Dispose ();
+			if(result!=DialogResult.OK)
 				return;
 
 			// AddUsing reloads the drivers and creates the new device only if its name is now

@@ -347,6 +347,7 @@ namespace TELRAVIK.Hardware.CardIdentify
 		{
 			CardEquipSetDlg dlg=new CardEquipSetDlg ();
 			dlg.ShowDialog();
+			dlg.Dispose();
 			return dlg.IsUseEquipChanged;
 		}
 

@@ -140,7 +140,7 @@ namespace TELRAVIK.Hardware.CardIdentify
         /// </summary>
         [Category("新属性"),
         Description("获取或者设置照片是否来自识别的头像"),
-        DefaultValue(true)]
+        DefaultValue(false)]
         public bool IsFromHeadImage
         {
             get
@@ -167,12 +167,12 @@ namespace TELRAVIK.Hardware.CardIdentify
             set
             {
                 tsTool.Visible=value;
-                // Adds or removes 24 pixels for the side toolbar. Setting the same value twice
-                // changes the width twice.
+                // Adds or removes the side toolbar's width. Setting the same value twice changes
+                // the width twice.
                 if(value)
-                    this.Width+=24;
+                    this.Width+=tsTool.Width;
                 else
-                    this.Width-=24;
+                    this.Width-=tsTool.Width;
             }
         }
         /// <summary>
@@ -421,11 +421,10 @@ namespace TELRAVIK.Hardware.CardIdentify
 
         private void ICIdentify_ButtonSacn (object sender, ButtonScanEventArgs e)
         {
-            // identifyInfo is overwritten even when the result is null, which clears the previous
-            // recognition result. The picture and OriginalImage are kept.
-            identifyInfo=e.IdentifyResult;
+            // A null result keeps the previous recognition result, picture and OriginalImage.
             if(e.IdentifyResult!=null)
             {
+                identifyInfo=e.IdentifyResult;
                 if(IsFromHeadImage)
                 {
                     // In head-image mode the cropped head is preferred. The full scanned image is
@@ -534,7 +533,7 @@ namespace TELRAVIK.Hardware.CardIdentify
                         // The file is read into memory and closed first, so the file on disk is
                         // not held by the loaded Image. The MemoryStream is left open because
                         // Image.FromStream needs its stream for the lifetime of the image.
-                        FileStream fs=new FileStream(file,FileMode.Open);
+                        FileStream fs=new FileStream(file,FileMode.Open,FileAccess.Read);
                         byte[] Bytes=new byte[fs.Length];
                         fs.Read(Bytes,0,Bytes.GetLength(0));
                         fs.Close();
@@ -654,7 +653,9 @@ namespace TELRAVIK.Hardware.CardIdentify
                 // The suggested file name is the current time down to milliseconds: 17 digits,
                 // yyyyMMddHHmmssfff.
                 PhotoFileSaveDlg savePhotoDlg=new PhotoFileSaveDlg(DateTime.Now.ToString("yyyyMMddHHmmssfff"));
-                if(savePhotoDlg.ShowDialog()==DialogResult.OK)
+                DialogResult saveResult=savePhotoDlg.ShowDialog();
+                savePhotoDlg.Dispose();
+                if(saveResult==DialogResult.OK)
                 {
                     try
                     {
@@ -689,6 +690,13 @@ namespace TELRAVIK.Hardware.CardIdentify
             if(disposing && (components!=null))
             {
                 components.Dispose();
+            }
+            // The scanners in use hold this control through their button event until it is
+            // unhooked here.
+            if(disposing)
+            {
+                for(int i=0;i<CardIdentifyEquips.UseScanners.Count;i++)
+                    CardIdentifyEquips.UseScanners[i].ButtonSacn-=new ButtonScanEventHandler(ICIdentify_ButtonSacn);
             }
             base.Dispose(disposing);
         }

@@ -166,8 +166,7 @@ namespace TELRAVIK.Hardware.CardIdentify
 
         private Image photo ;
         /// <summary>
-        /// Setting null disposes the image shown in the preview and clears it; setting a non-null
-        /// image replaces the preview without disposing the old one.
+        /// Setting disposes the image shown in the preview and shows the new one, or none.
         /// </summary>
         public Image Photo
         {
@@ -175,13 +174,12 @@ namespace TELRAVIK.Hardware.CardIdentify
             private set 
             {
                 this.photo = value ;
-                if (this.picPhoto.Image != null && this.photo == null)
+                if (this.picPhoto.Image != null)
                 {
                     this.picPhoto.Image.Dispose();
                     this.picPhoto.Image = null;
                 }
-                else
-                    this.picPhoto.Image = this.photo ;
+                this.picPhoto.Image = this.photo ;
             }
         }
 
@@ -251,7 +249,7 @@ namespace TELRAVIK.Hardware.CardIdentify
                     {
                         // The file is read into memory and closed before decoding, so the image
                         // does not keep the file open and the photo can be deleted later.
-                        System.IO.FileStream fileObject=new FileStream(file,System.IO.FileMode.Open);
+                        System.IO.FileStream fileObject=new FileStream(file,System.IO.FileMode.Open,System.IO.FileAccess.Read);
                         Byte [] bytes=new byte [fileObject.Length];
                         fileObject.Read(bytes,0,bytes.GetLength(0));
                         fileObject.Close();

@@ -133,6 +133,7 @@ namespace TELRAVIK.Hardware.CardIdentify
             if(File.Exists(PhotoFile.Path+txtPhoteFileName.Text.Trim()))
             {
                 MessageBox.Show("已经存在名称为 "+txtPhoteFileName.Text.Trim()+" 的图片!");
+                return;
             }
             // The trimmed text is what is returned, so leading or trailing spaces typed by the
             // user never reach the file name.

@@ -122,6 +122,13 @@ namespace TELRAVIK.Hardware.CardIdentify
             {
                 components.Dispose();
             }
+            // The scanners in use hold this control through their button event until it is
+            // unhooked here.
+            if (disposing)
+            {
+                for (int i = 0; i < CardIdentifyEquips.UseScanners.Count; i++)
+                    CardIdentifyEquips.UseScanners[i].ButtonSacn -= new ButtonScanEventHandler(PhotoGather_ButtonSacn);
+            }
             base.Dispose( disposing );
         }
 
@@ -377,7 +384,9 @@ namespace TELRAVIK.Hardware.CardIdentify
                 // The suggested file name is the current time down to milliseconds, e.g.
                 // 20240101120000123. This keeps suggestions unique from one click to the next.
                 PhotoFileSaveDlg fileSaveDlg = new PhotoFileSaveDlg(DateTime.Now.ToString("yyyyMMddHHmmssfff"));
-                if (fileSaveDlg.ShowDialog() == DialogResult.OK)
+                DialogResult saveResult = fileSaveDlg.ShowDialog();
+                fileSaveDlg.Dispose();
+                if (saveResult == DialogResult.OK)
                 {
                     try
                     {
@@ -542,9 +551,9 @@ namespace TELRAVIK.Hardware.CardIdentify
         private void PhotoGather_ButtonSacn(object sender, ButtonScanEventArgs e)
         {
             //有效的扫描事件
-            cardIdentifyResult = e.IdentifyResult;
             if (e.IdentifyResult != null && ButtonSacnEnabled)
             {
+                cardIdentifyResult = e.IdentifyResult;
                 SetPicViewImage(e.IdentifyResult.Image);
                 // A scanned image has no file yet, so the file name is cleared. This keeps Delete
                 // from removing a file that was opened earlier.

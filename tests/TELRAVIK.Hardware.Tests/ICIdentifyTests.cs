@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Configuration;
 using System.Drawing;
 using System.IO;
@@ -30,6 +31,7 @@ namespace TELRAVIK.Hardware.Tests
             {
                 ICIdentify identify = new ICIdentify();
                 identify.IsFromHeadImage = true;
+                Assert.True(TypeDescriptor.GetProperties(identify)["IsFromHeadImage"].ShouldSerializeValue(identify));
                 Form form = Pictures.Host(identify);
                 PutIDCard();
                 int scans = 0;
@@ -75,6 +77,16 @@ namespace TELRAVIK.Hardware.Tests
                 Ui.Click(identify, "tlsSave");
                 Assert.Equal(new Size(300, 190), Image.FromFile(PhotoFile.Path + "zhang.png").Size);
                 Assert.False(Ui.Field<ToolStripButton>(identify, "tlsSave").Enabled);
+                form.Close();
+
+                ICIdentify next = new ICIdentify();
+                form = Pictures.Host(next);
+                scanned = false;
+                bool nextScanned = false;
+                next.Scanned += delegate { nextScanned = true; };
+                PutIDCard();
+                Assert.True(Ui.WaitFor(() => nextScanned));
+                Assert.False(scanned);
                 form.Close();
             });
         }

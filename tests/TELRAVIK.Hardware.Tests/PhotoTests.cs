@@ -35,6 +35,8 @@ namespace TELRAVIK.Hardware.Tests
                 Assert.Equal(new Size(60, 40), photo.Image.Size);
                 Pictures.Click(view, new Point(100, 100));
                 Assert.Equal(new Size(60, 40), photo.Image.Size);
+                bool closedScanned = false;
+                box.Scanned += delegate { closedScanned = true; };
                 form.Close();
 
                 PhotoGatherBox next = new PhotoGatherBox();
@@ -43,7 +45,18 @@ namespace TELRAVIK.Hardware.Tests
                 bool scanned = false;
                 next.Scanned += delegate { scanned = true; };
                 Assert.True(Ui.WaitFor(() => scanned));
+                Assert.False(closedScanned);
                 Assert.Equal(new RectangleF(20, 30, 60, 40), Ui.Field<ImageViewBox>(next, "imgvbPicView").SelectRect);
+
+                CardIdentifyResult kept = next.CardIdentifyResult;
+                next.ButtonSacnEnabled = false;
+                ICIdentify other = new ICIdentify();
+                form.Controls.Add(other);
+                scanned = false;
+                other.Scanned += delegate { scanned = true; };
+                Pictures.Put("card3.png", 100, 100);
+                Assert.True(Ui.WaitFor(() => scanned));
+                Assert.Same(kept, next.CardIdentifyResult);
 
                 string saved = null;
                 Ui.WhenShown<PhotoFileSaveDlg>(dlg =>
@@ -133,7 +146,8 @@ namespace TELRAVIK.Hardware.Tests
                     Ui.Click(dlg, "btnOK");
                     Assert.Equal("请选择一个照片文件!", message);
 
-                    files.SelectedItem = "b.png";
+                    using (new FileStream(PhotoFile.Path + "b.png", FileMode.Open, FileAccess.Read, FileShare.Read))
+                        files.SelectedItem = "b.png";
                     Assert.Equal(new Size(50, 20), dlg.Photo.Size);
                     Ui.WhenMessage(DialogResult.Yes, text => message = text);
                     Ui.Click(dlg, "btnDelPic");
@@ -164,6 +178,12 @@ namespace TELRAVIK.Hardware.Tests
                     Ui.WhenMessage(DialogResult.OK, text => message = text);
                     Ui.Click(dlg, "btnSave");
                     Assert.True(dlg.Visible);
+                    File.WriteAllText(PhotoFile.Path + "taken.bmp", "");
+                    Ui.Field<TextBox>(dlg, "txtPhoteFileName").Text = "taken.bmp";
+                    Ui.WhenMessage(DialogResult.OK);
+                    Ui.Click(dlg, "btnSave");
+                    Assert.Equal(DialogResult.None, dlg.DialogResult);
+                    File.Delete(PhotoFile.Path + "taken.bmp");
                     Ui.Field<TextBox>(dlg, "txtPhoteFileName").Text = "  face.bmp ";
                     Ui.Click(dlg, "btnSave");
                 });
