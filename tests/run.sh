@@ -14,4 +14,7 @@ trap 'kill $socat_pid 2>/dev/null; rm -rf "$line"' EXIT
 for _ in $(seq 50); do [ -e "$line/rs485-module" ] && break; sleep 0.1; done
 export TELRAVIK_TEST_RS485="$line/rs485" TELRAVIK_TEST_RS485_MODULE="$line/rs485-module"
 
-xvfb-run -a env LD_PRELOAD="$PWD/libptyshim.so" mono TELRAVIK.Hardware.Tests.exe
+# Mono's file dialog keeps its last folder under ~/.mono and hangs when that folder is gone, so the tests
+# get a home of their own; the time bound ends a run that a dialog left open would otherwise hold.
+mkdir "$line/home"
+xvfb-run -a env HOME="$line/home" LD_PRELOAD="$PWD/libptyshim.so" timeout 1200 mono TELRAVIK.Hardware.Tests.exe
