@@ -96,9 +96,9 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 
 		public override string ReceiveCallingID()
 		{
-			StringBuilder buffer = new StringBuilder(24);
+			StringBuilder buffer = new StringBuilder(Tw16vidAPIs.MAX_CALLINGID_LEN);
 			// The card returns 1 when it has received a calling number and 0 when it has not.
-			int result = Tw16vidAPIs.TV_ReceiveCallingID(ChanelNo, buffer, 24);
+			int result = Tw16vidAPIs.TV_ReceiveCallingID(ChanelNo, buffer, Tw16vidAPIs.MAX_CALLINGID_LEN);
 			return result == 1 ? buffer.ToString() : "";
 		}
 
@@ -130,7 +130,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 		}
 
 		/// <summary>
-		/// Maps raw card signal codes to MACardSignals; codes 1 and 2 both mean busy, and unlisted
+		/// Maps raw card signal codes to MACardSignals; both busy codes mean busy, and unlisted
 		/// codes become Unknown.
 		/// </summary>
 		public override MACardSignals CheckSignalEL(out int signalNum, out int signalLenght)
@@ -138,23 +138,23 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
 			int result = Tw16vidAPIs.TV_CheckSignal(ChanelNo, out signalNum, out signalLenght);
 			switch(result)
 			{
-				case 1:
+				case Tw16vidAPIs.SIG_BUSY1:
 					return MACardSignals.Busy;
-				case 2:
+				case Tw16vidAPIs.SIG_BUSY2:
 					return MACardSignals.Busy;
-				case 65:
+				case Tw16vidAPIs.SIG_DIAL:
 					return MACardSignals.Dial;
-				case 99:
+				case Tw16vidAPIs.SIG_NOBODY:
 					return MACardSignals.NoBody;
-				case 98:
+				case Tw16vidAPIs.SIG_OFFHOOK:
 					return MACardSignals.OffHook;
-				case 0:
+				case Tw16vidAPIs.SIG_RING:
 					return MACardSignals.Ring;
-				case 64:
+				case Tw16vidAPIs.SIG_SILENCE:
 					return MACardSignals.Silence;
-				case 97:
+				case Tw16vidAPIs.SIG_TIMEOUT:
 					return MACardSignals.TimeOut;
-				case 96:
+				case Tw16vidAPIs.SIG_UNKNOWN:
 					return MACardSignals.Unknown;
 				default:
 					return MACardSignals.Unknown;
