@@ -10,8 +10,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
     public static class Tw16vidAPIs
     {
         /// <summary>
-        /// Every import below names "tw16vid.dll" as its own literal, so changing this constant
-        /// alone does not change which library is loaded; each attribute has to be edited too. The
+        /// The driver library that every import below names. The
         /// runtime loads the library the first time any of these methods is called, not when the
         /// class is first used, so a machine without the driver only fails at that first call, with
         /// a DllNotFoundException. The signal codes defined below (0, 1, 2, 64, 65, 96 to 99) do
@@ -75,19 +74,19 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <summary>
         /// 判断是否安装TWIMO卡的方法
         /// </summary>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_Installed();
 
         /// <summary>
         /// 释放内存资源的方法
         /// </summary>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_Disable();
 
         /// <summary>
         /// 初始化的方法
         /// </summary>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_Initialize();
 
         /// <summary>
@@ -95,20 +94,20 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="cardNo">从0开始顺序编号</param>
         /// <param name="serialId">序列号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_GetSerialEx(int cardNo, StringBuilder serialId);
 
         /// <summary>
         /// 设置卡适配方式的方法
         /// </summary>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_SetAdapterParam(int paramType, int mode);
         
         /// <summary>
         /// 摘挂机检测用
         /// </summary>
         /// <param name="channelNo">选中的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_OffHookDetect(int channelNo);
 
         /// <summary>
@@ -119,7 +118,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <param name="fileStartPosition">从文件的第几个字节开始，从什么地方开始，一般写0</param>
         /// <param name="recordByte">最大录音字节数，计算公式是最大录音秒数* 8000</param>
         /// <returns>启动录音是否成功 0为成功 -1为不成功 </returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StartRecordFile(int channelNo, string fileName, int fileStartPosition, int recordByte);
         
         /// <summary>
@@ -127,7 +126,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>录了多少字节</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern long TV_RecordFileRest(int channelNo);
         
         /// <summary>
@@ -135,7 +134,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>录了多少字节</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern long TV_StopRecordFile(int channelNo);
         
         /// <summary>
@@ -143,35 +142,35 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>0 为无 >0 为有</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_RingDetect(int channelNo);
         
         /// <summary>
         /// 挂机的方法
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_HangUpCtrl(int channelNo);
        
         /// <summary>
         /// 摘机并接收拨号音的方法
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_OffHookCtrl(int channelNo);
         
         /// <summary>
         /// 振铃控制的方法
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_RingCtrl(int channelNo);
         
         /// <summary>
         /// 供电控制的方法
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_PowerCtrl(int channelNo);
         
         /// <summary>
@@ -180,7 +179,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <param name="channelNo">对应的通道号</param>
         /// <param name="callFromId"> 响应结果的第一个参数为执行结果，0为没收到或未知，1为已收到来电显示号码</param>
         /// <param name="lenght">长度</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_ReceiveCallingID(int channelNo, StringBuilder callFromId, int lenght);
         
         /// <summary>
@@ -188,7 +187,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>0为没按，>0为按了那个键，如果是3E等于按了#号，如果为2C等于*号</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_GetDTMFChar(int channelNo);
         
         /// <summary>
@@ -196,7 +195,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <param name="secondCount">设置的定时器数</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_StartTimer(int channelNo, int secondCount);
          
         /// <summary>
@@ -204,7 +203,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>0为不到，-1为时间到了</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern long TV_TimerElapsed(int channelNo);
         
         /// <summary>
@@ -213,7 +212,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <param name="channelNo">对应的通道号</param>
         /// <param name="signalNum">响应结果的第二个参数为信号编号：0为振铃回音，1、2为忙音，64为无信号音，65为拨号音，96为未知信号音，97为信号检查超时，98为被呼叫方已经摘机，99为电话拨通之后无人接听</param>
         /// <param name="signalLenght">响应结果的第三个参数为信号长度</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_CheckSignal(int channelNo, out int signalNum, out int signalLenght);
         
         /// <summary>
@@ -221,7 +220,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <param name="telCode">拨的电话号码</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StartDial(int channelNo, string telCode);
         
         /// <summary>
@@ -229,7 +228,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>5</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_DialRest(int channelNo);
         
         /// <summary>
@@ -237,7 +236,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>执行结果</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StopDial(int channelNo);
         
         /// <summary>
@@ -246,21 +245,21 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <param name="channelNo">对应的通道号</param>
         /// <param name="ringTimeCount">电话振铃次数</param>
         /// <returns>执行结果 0 表示启动成功 -1 表示启动失败</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_MonitorOffHook(int channelNo, int ringTimeCount);
         
         /// <summary>
         /// 启动监控摘机
         /// </summary>
-        /// <param name="pmiChannelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
-        internal static extern void TV_StartMonitor(int pmiChannelNo);
+        /// <param name="channelNo">对应的通道号</param>
+        [DllImport(dllName)]
+        internal static extern void TV_StartMonitor(int channelNo);
         
         /// <summary>
         ///  清除已经收到的按键，按高的频率去抓2次
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern void TV_FlushDTMF(int channelNo);
         
         /// <summary>
@@ -270,7 +269,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <param name="buffer">放语音的内存</param>
         /// <param name="size">放语音的内存大小</param>
         /// <returns>0 为启动语音监控 -1 没有启动语音监控</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StartRecord(int channelNo, IntPtr buffer, int size);
         
         /// <summary>
@@ -278,7 +277,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>返回剩余的字节数</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_RecordRest(int channelNo);
         
         /// <summary>
@@ -286,7 +285,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>返回剩余的字节数</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StopRecord(int channelNo);
         
         /// <summary>
@@ -297,7 +296,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// <param name="fileStartPosition">语音文件中的偏移量</param>
         /// <param name="playByte">播放字节数</param>
         /// <returns> 0 为启动播放 -1 没有启动播放</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StartPlayFile(int channelNo, string fileName, int fileStartPosition, int playByte);
         
         /// <summary>
@@ -305,14 +304,14 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <returns>播放余下的字节数</returns>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_PlayFileRest(int channelNo);
         
         /// <summary>
         /// 停止播放语音文件
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_StopPlayFile(int channelNo);
 
         /// <summary>
@@ -320,7 +319,7 @@ namespace TELRAVIK.Hardware.TelCard.MayStar
         /// </summary>
         /// <param name="channelNo">对应的通道号</param>
         /// <param name="busySingalCount">忙音的信号数 2</param>
-        [DllImport("tw16vid.dll")]
+        [DllImport(dllName)]
         internal static extern int TV_MonitorBusy(int channelNo, int busySingalType, int busySingalCount);
     }
 }
