@@ -39,13 +39,13 @@ namespace TELRAVIK.Hardware.GSMModem
 				{
 					try
 					{
-						Type[] typs = assembly.GetTypes();
-						foreach(Type t in typs)
+						Type[] types = assembly.GetTypes();
+						foreach(Type t in types)
 						{
 							Type[] interfaceTypes = t.GetInterfaces();
-							foreach(Type i2 in interfaceTypes)
+							foreach(Type interfaceType in interfaceTypes)
 							{
-								if(i2.Equals(typeof (IGSMModem)) && !t.IsAbstract)
+								if(interfaceType.Equals(typeof (IGSMModem)) && !t.IsAbstract)
 								{
 									// The driver type needs a public parameterless constructor.
 									return Activator.CreateInstance(t) as IGSMModem;

@@ -96,13 +96,13 @@ namespace TELRAVIK.Hardware.GSMModem
         /// </summary>
         public HasReadMsg ToHasReadMsg()
         {
-            HasReadMsg rltn = new HasReadMsg(this.ID);
-            rltn.Message = this.message;
-            rltn.FromPhoneCode = this.fromPhoneCode;
-            rltn.ReadTime = DateTime.Now;
-            rltn.RecevicePhoneCode = this.recevicePhoneCode;
-            rltn.ReceviceTime = this.receviceTime;
-            return rltn;
+            HasReadMsg hrm = new HasReadMsg(this.ID);
+            hrm.Message = this.message;
+            hrm.FromPhoneCode = this.fromPhoneCode;
+            hrm.ReadTime = DateTime.Now;
+            hrm.RecevicePhoneCode = this.recevicePhoneCode;
+            hrm.ReceviceTime = this.receviceTime;
+            return hrm;
         }
     }
 }
