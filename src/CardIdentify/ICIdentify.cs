@@ -539,8 +539,7 @@ namespace TELRAVIK.Hardware.CardIdentify
                         fs.Close();
                         fs.Dispose();
                         MemoryStream ms = new MemoryStream(Bytes);
-                        Image image = Image.FromStream(ms);
-                        picPhoto.Image=image;
+                        picPhoto.Image=Image.FromStream(ms);
                         return true;
                     }
                     catch

@@ -257,8 +257,7 @@ namespace TELRAVIK.Hardware.CardIdentify
                         System.IO.MemoryStream memoryStream=new System.IO.MemoryStream(bytes);
                         // Any read or decode failure lands in the catch below and clears both the
                         // photo and its name.
-                        Image  imagePhoto=Image.FromStream(memoryStream);
-                        this.Photo=imagePhoto;                        
+                        this.Photo=Image.FromStream(memoryStream);
                         this.photoName = file;
                         return true;
                     }

@@ -650,7 +650,6 @@ namespace TELRAVIK.Hardware.CardIdentify
         /// <returns>保存的选择区域</returns>
         private RectangleF LoadImageSelectRect()
         {
-            RectangleF rect = new RectangleF();
             // Once a rectangle is cached, the file is no longer read. A file edited while the
             // control is alive is therefore ignored.
             if (rectInSaveFile.IsEmpty)
