@@ -46,16 +46,16 @@ namespace TELRAVIK.Hardware.CardIdentify
         public static string[] GetPhotosFileName()
         {
             if (!Directory.Exists(Path)) Directory.CreateDirectory(Path);
-            string[] tValue = Directory.GetFiles(Path);
-            string[] tNewValue = new string[tValue.Length];
-            for (int i = 0; i < tValue.Length; i++)
+            string[] files = Directory.GetFiles(Path);
+            string[] fileNames = new string[files.Length];
+            for (int i = 0; i < files.Length; i++)
             {
                 // Strips the folder prefix, e.g. Path + "a.bmp" gives "a.bmp". GetFiles builds its
                 // results on the same Path, so the lengths line up.
-                tNewValue[i] = tValue[i].Substring(Path.Length,tValue[i].Length - Path.Length);
+                fileNames[i] = files[i].Substring(Path.Length,files[i].Length - Path.Length);
             }
 
-            return tNewValue;
+            return fileNames;
         }
     }
 }
